@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CarsMover : MonoBehaviour {
+	public int moveNum;
+	public GameObject whichToMove;
+
+	public virtual void Move() {
+		float newZ = whichToMove.transform.position.z + moveNum;
+		var position = whichToMove.transform.position;
+		float assignedZ;
+		position.z = assignedZ = newZ;
+		Vector3 assignedPosition;
+		whichToMove.transform.position = assignedPosition = position;
+	}
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class roadmodifier : MonoBehaviour {
+	public virtual void Start() {
+	}
+
+	public virtual void Update() {
+	}
+
+	public virtual void moveForward() {
+		float newZ = gameObject.transform.position.z + 9867;
+		var position = gameObject.transform.position;
+		float assignedZ;
+		position.z = assignedZ = newZ;
+		Vector3 assignedPosition;
+		gameObject.transform.position = assignedPosition = position;
+	}
+
+}
