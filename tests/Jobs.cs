@@ -121,6 +121,7 @@ public class Jobs {
 	[Fact]
 	public void J9_HudSizing() {
 		Open("1");
+		Step("1");
 		Screen.width = 1600;
 		Step("1");
 		Screen.width = 800;

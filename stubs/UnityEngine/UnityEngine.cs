@@ -207,8 +207,9 @@ namespace UnityEngine {
 			}
 			contacts = touching;
 			foreach (var b in Live<MonoBehaviour>()) b.Call("OnGUI");
-			foreach (var r in objects.Select(g => g.renderer).Where(r => r != null).ToArray()) {
-				var seen = r.enabled && r.gameObject.activeInHierarchy && Live<Camera>().Any(c => (c.transform.position - r.transform.position).magnitude <= c.farClipPlane);
+			var cams = Live<Camera>();
+			foreach (var r in Live<Renderer>()) {
+				var seen = r.enabled && cams.Any(c => (c.transform.position - r.transform.position).magnitude <= c.farClipPlane);
 				if (r.isVisible && !seen) r.gameObject.Call("OnBecameInvisible");
 				r.isVisible = seen;
 			}
