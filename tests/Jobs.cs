@@ -106,6 +106,11 @@ public class Jobs {
 		Find("car2").transform.position = new Vector3(5, 0, 500);
 		Step("1");
 		Assert.Matches("\\| car -60, car_[abcd]\\(Clone\\) 540 \\|", Status());
+		var clone = Engine.objects[^1].transform;
+		clone.position = new Vector3(5, 0, 0);
+		Step("1");
+		clone.position = new Vector3(5, 0, 500);
+		Step("1");
 		Assert.Equal(-90, Engine.objects[^1].transform.rotation.eulerAngles.x);
 	}
 

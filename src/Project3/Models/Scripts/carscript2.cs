@@ -16,7 +16,7 @@ public class carscript2 : MonoBehaviour {
 
 	public virtual void OnBecameInvisible() {
 		rot = transform.rotation.eulerAngles;
-		rot = new Vector3(rot.x - 90, rot.y, rot.z);
+		rot = new Vector3(-90, rot.y, rot.z);
 		Instantiate(cars[Random.Range(0, 4)], transform.position + new Vector3(0, 0, 40), Quaternion.Euler(rot));
 		Destroy(gameObject);
 	}
