@@ -10,7 +10,7 @@ public class Jobs {
 	static gameManager Score => Find("gameManager").GetComponent<gameManager>();
 
 	[Fact]
-	public void J1_Menu() {
+	public void Menu() {
 		foreach (var (input, status) in new[] { ("400,300", "1: "), ("k", "1: "), ("500,100", "question False url  quit False"), ("300,100", "question False url http://play.google.com/store/apps/details?id=com.example.bikegame quit False"), ("400,200", "question True url  quit True") }) {
 			Open("menu");
 			var loading = Find("loading");
@@ -22,7 +22,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J2_Ride() {
+	public void Ride() {
 		Open("1");
 		Step("1");
 		Assert.True(Bike.transform.position.z == -0.25f / 30 && Status().Contains("run soundfirst"));
@@ -38,7 +38,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J3_CollisionsAndCrash() {
+	public void CollisionsAndCrash() {
 		Open("1");
 		Step("85");
 		Assert.Matches("15 m, 15 m, .* coin -170 shows False \\| road -50", Status());
@@ -55,7 +55,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J4_CrashScreen() {
+	public void CrashScreen() {
 		foreach (var (input, level) in new[] { ("300,240 1", "1"), ("500,240 1", "menu"), ("l 1", "1") }) {
 			Open("1");
 			var crashed = Find("crashed");
@@ -67,7 +67,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J5_Score() {
+	public void Scoring() {
 		PlayerPrefs.SetInt("bestscore", 0);
 		Open("1");
 		Step("w 5");
@@ -89,7 +89,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J6_Coin() {
+	public void Coin() {
 		Open("1");
 		Find("coin").SendMessage("PickUp");
 		Assert.True(Find("coin").GetComponent<AudioSource>().isPlaying);
@@ -100,7 +100,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J7_Traffic() {
+	public void Traffic() {
 		Open("1");
 		Step("30");
 		Find("car2").transform.position = new Vector3(5, 0, 500);
@@ -115,7 +115,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J8_Recycling() {
+	public void Recycling() {
 		Open("1");
 		Find("mover").SendMessage("Move");
 		Find("car").SendMessage("Move");
@@ -124,7 +124,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J9_HudSizing() {
+	public void HudSizing() {
 		Open("1");
 		Step("1");
 		Screen.width = 1600;
@@ -135,14 +135,14 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J10_FollowCamera() {
+	public void FollowCamera() {
 		Open("Project2");
 		Step("1");
 		Assert.Equal("Project2: camera (0.0, 4.5, -9.0)", Status());
 	}
 
 	[Fact]
-	public void J11_PlayServices() {
+	public void PlayServices() {
 		var log = new StringWriter();
 		Console.SetOut(log);
 		Open("Project2");
