@@ -16,7 +16,7 @@ public class Program {
 	public static void Open(string level) {
 		Engine.levels["menu"] = Menu;
 		Engine.levels["1"] = Ride;
-		Engine.levels["Project2"] = Project2;
+		Engine.levels["playServices"] = PlayServices;
 		Engine.Load(level);
 	}
 
@@ -44,7 +44,7 @@ public class Program {
 	public static string Status() {
 		var level = Application.loadedLevelName;
 		if (level == "menu") return $"menu: loading {Shows("loading")} question {Shows("question")} url {Application.url} quit {Application.quit}";
-		if (level == "Project2") return "Project2: camera " + Find("camera").transform.position;
+		if (level == "playServices") return "playServices: camera " + Find("camera").transform.position;
 		var bike = Find("bike").GetComponent<MotoController>();
 		var score = Find("gameManager").GetComponent<gameManager>();
 		var coin = Find("coin");
@@ -134,7 +134,7 @@ public class Program {
 		Make("obstacle", 0, 0, -150).AddComponent<Collider>();
 	}
 
-	static void Project2() {
+	static void PlayServices() {
 		var follow = Add<c>(Make("camera", 0, 5, -10));
 		follow.player = Make("player").transform;
 		follow.smooth = 0.1f;

@@ -136,16 +136,16 @@ public class Jobs {
 
 	[Fact]
 	public void FollowCamera() {
-		Open("Project2");
+		Open("playServices");
 		Step("1");
-		Assert.Equal("Project2: camera (0.0, 4.5, -9.0)", Status());
+		Assert.Equal("playServices: camera (0.0, 4.5, -9.0)", Status());
 	}
 
 	[Fact]
 	public void PlayServices() {
 		var log = new StringWriter();
 		Console.SetOut(log);
-		Open("Project2");
+		Open("playServices");
 		Step("100,380 1");
 		Find("playServices").SendMessage("PlayerDisconected");
 		Assert.Equal("Player Connected Event received\nPlayer Disconected Event received\n", log.ToString());
