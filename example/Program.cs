@@ -135,7 +135,7 @@ public class Program {
 	}
 
 	static void PlayServices() {
-		var follow = Add<c>(Make("camera", 0, 5, -10));
+		var follow = Add<FollowCamera>(Make("camera", 0, 5, -10));
 		follow.player = Make("player").transform;
 		follow.smooth = 0.1f;
 		var services = Make("playServices");

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class c : MonoBehaviour {
+public class FollowCamera : MonoBehaviour {
 	public Transform player;
 	public float smooth;
 
