@@ -8,10 +8,8 @@ public class CarsMover : MonoBehaviour {
 	public virtual void Move() {
 		float newZ = whichToMove.transform.position.z + moveNum;
 		var position = whichToMove.transform.position;
-		float assignedZ;
-		position.z = assignedZ = newZ;
-		Vector3 assignedPosition;
-		whichToMove.transform.position = assignedPosition = position;
+		position.z = newZ;
+		whichToMove.transform.position = position;
 	}
 
 }

@@ -7,10 +7,8 @@ public class moverscript : MonoBehaviour {
 	public virtual void Move() {
 		float newZ = whichToMove.transform.position.z + 9867;
 		var position = whichToMove.transform.position;
-		float assignedZ;
-		position.z = assignedZ = newZ;
-		Vector3 assignedPosition;
-		whichToMove.transform.position = assignedPosition = position;
+		position.z = newZ;
+		whichToMove.transform.position = position;
 	}
 
 }

@@ -11,10 +11,8 @@ public class roadmodifier : MonoBehaviour {
 	public virtual void moveForward() {
 		float newZ = gameObject.transform.position.z + 9867;
 		var position = gameObject.transform.position;
-		float assignedZ;
-		position.z = assignedZ = newZ;
-		Vector3 assignedPosition;
-		gameObject.transform.position = assignedPosition = position;
+		position.z = newZ;
+		gameObject.transform.position = position;
 	}
 
 }
