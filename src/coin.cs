@@ -7,7 +7,7 @@ public class coin : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		transform.Rotate(new Vector3(0, 0, 0 - 60) * Time.deltaTime);
+		transform.Rotate(new Vector3(0, 0, -60) * Time.deltaTime);
 	}
 
 	public virtual IEnumerator PickUp() {
