@@ -35,8 +35,8 @@ public class gameManager : MonoBehaviour {
 		dead = true;
 	}
 
-	public virtual void modfunc(int se) {
-		modifier = se;
+	public virtual void modfunc(int value) {
+		modifier = value;
 	}
 
 }
